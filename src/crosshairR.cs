@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Turns the crosshair red when its forward ray points at an enemy or a vehicle.
+/// </summary>
+public class crosshairR : MonoBehaviour
+{
+    public Image cross;
+
+    public bool iscrosshair;
+    // Use this for initialization
+    void Start()
+    {
+        iscrosshair = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        Ray direction = new Ray (this.transform.position, transform.forward);
+        RaycastHit hit;
+
+
+
+        if (Physics.Raycast(direction, out hit))
+        {
+            // iscrosshair is only ever set to false here, so Rope's check on it never turns the
+            // line on.
+            if (hit.collider.tag == "Enemy" || hit.collider.tag == "Cube")
+            {
+                iscrosshair = false;
+
+                cross.color = Color.red;
+            }
+
+            else
+            {
+                cross.color = Color.white;
+
+            }
+        }
+
+    }
+}
