@@ -13,9 +13,10 @@ using UnityStandardAssets.Water;
 /// </summary>
 public static class Scenes
 {
-	/// <summary>Loads a scene through the engine stand-in, so the loaded level is recorded.</summary>
+	/// <summary>Clears the scene open, then loads one through the engine stand-in, so the loaded level is recorded.</summary>
 	public static void Open (int index)
 	{
+		Frames.Clear ();
 		Frames.OnLoad = Build;
 		Application.LoadLevel (index);
 		Frames.Step ();
@@ -190,7 +191,7 @@ public static class Scenes
 		var hospital = Box<Hospital> (Make ("Hospital", x: 10, y: 10, z: -10), 1.5f);
 		hospital.gameObject.AddComponent<bl_MiniMapItem> ();
 		Fill (hospital).Enemy.SetActive (false);
-		var injured = Make ("Injured", x: -10, y: 10, z: -10);
+		var injured = Make ("InjuredCitizen", x: -10, y: 10, z: -10);
 		injured.tag = "Rescue";
 		Box<bl_MiniMapItem> (injured, 1.5f);
 		rescue.Injured = hospital.Injured;
@@ -283,6 +284,6 @@ public static class Scenes
 		wreck.Smoke = Make ("Smoke", car.transform, active: false);
 		wreck.Audiosource = car.AddComponent<AudioSource> ();
 		Fill (wreck);
-		car.AddComponent<CarSound> ().Audio = wreck.Audiosource;
+		Fill (car.AddComponent<CarSound> ());
 	}
 }
