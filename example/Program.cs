@@ -23,7 +23,7 @@ public static class Program
 		menu.play ();
 		Frames.Step ();
 		Show ("Play pressed", Shown (menu.MenuPnl, menu.settingPnl, menu.LoadingPnl, menu.EscapePnl, menu.LevelPnl));
-		menu.playlevel (1);
+		menu.Level1 ();
 		Frames.Step ();
 		Frames.Run (1);
 

@@ -8,8 +8,8 @@ public class CarSound : MonoBehaviour {
 	private void Start() { }
 	private void Update() { }
 	private void OnCollisionEnter(Collision col) {
-		// Plays only when the other object's name is exactly "Untagged"; its tag is not checked.
-		if (((UnityEngine.Object)col.gameObject).name == "Untagged") {
+		// Plays when the other object is untagged, the same check as DestroyVehicle's.
+		if (col.gameObject.tag == "Untagged") {
 			MonoBehaviour.print("kaaam hogaya");
 			this.Audio.Play();
 		}

@@ -297,89 +297,87 @@ public class MenuManager : MonoBehaviour {
 	
 	public void Level1()
 	{
-
+		playlevel (1);
 	}
 	public void Level2()
 	{
-		
+		playlevel (2);
 	}
 	public void Level3()
 	{
-		
+		playlevel (3);
 	}
 	public void Level4()
 	{
-		
+		playlevel (4);
 	}
 	public void Level5()
 	{
-		
+		playlevel (5);
 	}
 	public void Level6()
 	{
-		
+		playlevel (6);
 	}
 	public void Level7()
 	{
-		
+		playlevel (7);
 	}
 	public void Level8()
 	{
-		
+		playlevel (8);
 	}
 	public void Level9()
 	{
-		
+		playlevel (9);
 	}
 	public void Level10()
 	{
-		
+		playlevel (10);
 	}
 	public void Level11()
 	{
-		
+		playlevel (11);
 	}
 	public void Level12()
 	{
-		
+		playlevel (12);
 	}
 	public void Level13()
 	{
-		
+		playlevel (13);
 	}
 	public void Level14()
 	{
-		
+		playlevel (14);
 	}
 	public void Level15()
 	{
-		
+		playlevel (15);
 	}
 	public void Level16()
 	{
-		
+		playlevel (16);
 	}
 	public void Level17()
 	{
-		
+		playlevel (17);
 	}
 	public void Level18()
 	{
-		
+		playlevel (18);
 	}
 	public void Level19()
 	{
-		
+		playlevel (19);
 	}
 	public void Level20()
 	{
-		
+		playlevel (20);
 	}
 	
 	public void PlayButtonEvent(){
-
-
-		
+		EventSelectContent ("button", "play");
 	}
 
 	public void EventSelectContent(string contentType, string id){

@@ -39,6 +39,7 @@ public class PlayerTexture : MonoBehaviour
 
     public void P1Texture1()
     {
+        GetComponentInChildren<Renderer>().material.mainTexture = P1;
     }
     /// <summary>
     /// Unlike Start, these act on this object's own child renderer, not the tagged player's.

@@ -58,11 +58,11 @@ public class PoliceMan : MonoBehaviour
             Vector3 distance = Player.position - transform.position;
             float SqrMagDistance = distance.sqrMagnitude;
             // Squared distances: 500 is about 22.4 units, 50 about 7.1 units. At or beyond 500 the
-            // agent stops but the attack flag is still set.
+            // agent stops and does not attack.
             if (SqrMagDistance >= 500)
             {
                 EnemyAnimator.SetBool("Run", false);
-                EnemyAnimator.SetBool("KickPunch", true);
+                EnemyAnimator.SetBool("KickPunch", false);
                 agent.speed = 0;
             }
             else
@@ -129,7 +129,7 @@ public class PoliceMan : MonoBehaviour
             GetComponent<CapsuleCollider>().height = 0.8f;
             EnemyAnimator.SetTrigger("Death");
             GetComponent<bl_MiniMapItem>().HideItem();
-            GetComponent<EnemyAI>().enabled = false;
+            GetComponent<PoliceMan>().enabled = false;
             // The object lingers 5 seconds for the death animation and sound before removal.
             Destroy(this.gameObject, 5);
             // Decremented only here, once per death, guarded by the Death flag.

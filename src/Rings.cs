@@ -23,6 +23,8 @@ public class Rings : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
+        if (other.gameObject.tag != "Player")
+            return;
         if (other.gameObject.tag == "Player" && PSbool)
         {
 
@@ -30,8 +32,7 @@ public class Rings : MonoBehaviour
             GamePlay.Score += 30;
         }
 
-        // Any collider, not only the player, destroys the ring and plays the sound, but points go
-        // only to the player.
+        // Only the player takes the ring: it is destroyed and plays the sound once taken.
         PSbool = false;
 
         Destroy(this.gameObject, 0f);

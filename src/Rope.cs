@@ -150,9 +150,8 @@ public class Rope : MonoBehaviour
             if (targetPoss < 3.8)
             {
                 RopeLate = true;
-                // Counts of zero or more enable the button, so it can come back on after Rayhit
-                // disabled it at zero.
-                if (RopeCount >= 0)
+                // The button comes back only while ropes remain; after the last one it stays off.
+                if (RopeCount > 0)
                 {
                     PowerButton.interactable = true;
                 }

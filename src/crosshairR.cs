@@ -26,17 +26,17 @@ public class crosshairR : MonoBehaviour
 
         if (Physics.Raycast(direction, out hit))
         {
-            // iscrosshair is only ever set to false here, so Rope's check on it never turns the
-            // line on.
+            // Rope shows its line only while iscrosshair is on an enemy or a vehicle.
             if (hit.collider.tag == "Enemy" || hit.collider.tag == "Cube")
             {
-                iscrosshair = false;
+                iscrosshair = true;
 
                 cross.color = Color.red;
             }
 
             else
             {
+                iscrosshair = false;
                 cross.color = Color.white;
 
             }
