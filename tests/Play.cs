@@ -15,6 +15,7 @@ public abstract class Play
 		AdsManager.Instance.requests.Clear ();
 		Firebase.Analytics.FirebaseAnalytics.logged.Clear ();
 		GamePlay.NextButtonClicked = false;
+		UnityEngine.Advertisements.Advertisement.ready = false;
 	}
 
 	/// <summary>Builds the scene and runs its first frame (Awake and Start).</summary>
