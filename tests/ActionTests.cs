@@ -203,6 +203,8 @@ public class ActionTests : Play
 		Assert.Equal (turned.x, wheel.rotation.x);
 		Move ("Player", 0, 10, 0);
 		Assert.True (agent.enabled && car.transform.GetChild (3).GetComponent<wheelRotate> ().enabled);
+		Frames.Step ();
+		Assert.NotEqual (turned.x, wheel.rotation.x);
 
 		var walker = Object.FindObjectOfType<HumanAI> ();
 		Frames.Run (7);
