@@ -43,11 +43,12 @@ public static class Scenes
 		return go;
 	}
 
-	static T Box<T> (GameObject go, float size, bool trigger = true) where T : Component
+	/// <summary>A trigger box of the given size with the script on its object.</summary>
+	static T Box<T> (GameObject go, float size) where T : Component
 	{
 		var box = go.AddComponent<BoxCollider> ();
 		box.size = Vector3.one * size;
-		box.isTrigger = trigger;
+		box.isTrigger = true;
 		return go.AddComponent<T> ();
 	}
 
@@ -59,7 +60,7 @@ public static class Scenes
 	{
 		foreach (var f in script.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance)) {
 			var type = f.FieldType;
-			if (f.GetValue (script) != null || f.Attributes.HasFlag (FieldAttributes.NotSerialized) || !typeof (UnityEngine.Object).IsAssignableFrom (type) || typeof (MonoBehaviour).IsAssignableFrom (type))
+			if (f.GetValue (script) != null || !typeof (UnityEngine.Object).IsAssignableFrom (type) || typeof (MonoBehaviour).IsAssignableFrom (type))
 				continue;
 			if (type == typeof (GameObject))
 				f.SetValue (script, new GameObject (f.Name));

@@ -9,7 +9,7 @@ public class MoveBehaviour : MonoBehaviour {
 	public static bool IsFight;
 	public static bool IsFightKick;
 
-	public Animator PlayerAnimator;
+	Animator PlayerAnimator;
 	public AudioSource PlayerAudioSource;
 	public AudioClip TriggerSound, MoneySound;
 

@@ -176,7 +176,7 @@ public class ActionTests : Play
 		Assert.True (wreck.Components.GetComponent<BoxCollider> ().enabled);
 		Assert.Same (wreck.Burnt, wreck.Components.GetComponent<MeshRenderer> ().material);
 		wreck.GetHit ();
-		Assert.Single (wreck.Components.GetComponent<Rigidbody> ().gameObject.GetComponentsInChildren (typeof (Rigidbody)).Where (c => c.gameObject == wreck.Components));
+		Assert.Single (wreck.Components.GetComponentsInChildren (typeof (Rigidbody)));
 		Frames.Run (6.9f);
 		Assert.True (wreck);
 		Frames.Run (0.2f);

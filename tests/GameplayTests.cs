@@ -116,7 +116,7 @@ public class GameplayTests : Play
 		Assert.Equal (30, GamePlay.Score);
 		Assert.True (rescue.hospital.activeSelf && rescue.PickDes.activeSelf && rescue.Injured.activeSelf);
 		Assert.False (rescue.Particles.activeSelf);
-		Assert.False (Frames.Objects.Any (g => g.name == "InjuredCitizen"));
+		Assert.DoesNotContain (Frames.Objects, g => g.name == "InjuredCitizen");
 		Assert.True (Played (Hero.PlayerAudioSource, Hero.MoneySound));
 
 		Move ("Player", 10, 10, -10);

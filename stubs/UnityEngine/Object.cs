@@ -53,7 +53,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T> () where T : Object =>
 			Frames.Live ().SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
 
-		public override string ToString () => name;
 	}
 
 	public sealed class GameObject : Object
@@ -185,7 +184,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children[index];
 		public void LookAt (Vector3 worldPosition) => rotation = Quaternion.LookRotation (worldPosition - position);
 		public void LookAt (Transform target) => LookAt (target.position);
