@@ -51,7 +51,7 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T> () where T : Object =>
-			Frames.Live ().SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+			Frames.LiveComponents ().OfType<T> ().FirstOrDefault ();
 
 	}
 

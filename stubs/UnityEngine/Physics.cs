@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static bool Raycast (Ray ray, out RaycastHit hit)
 		{
 			hit = default;
-			foreach (var c in Frames.Live ().SelectMany (g => g.components).OfType<Collider> ().Where (c => c.enabled))
+			foreach (var c in Frames.LiveColliders ())
 				if (c.Hit (ray) is float t && (hit.collider == null || t < hit.distance))
 					hit = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
 			return hit.collider != null;
