@@ -140,6 +140,8 @@ public class PlayerSelection: MonoBehaviour{
             player[2].gameObject.SetActive(false);
             BuyP2.gameObject.SetActive(false);
             Lock2.gameObject.SetActive(false);
+            BuyP1.gameObject.SetActive(false);
+            Lock1.gameObject.SetActive(false);
         }
     }
 
@@ -185,6 +187,8 @@ public class PlayerSelection: MonoBehaviour{
             player[2].gameObject.SetActive(true);
             BuyP3.gameObject.SetActive(false);
             Lock3.gameObject.SetActive(false);
+            BuyP2.gameObject.SetActive(false);
+            Lock2.gameObject.SetActive(false);
         }
     }
     

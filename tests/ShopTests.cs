@@ -41,6 +41,25 @@ public class ShopTests : Play
 		Assert.Equal ("Select2,Player2", Shown (shop));
 		shop.previous1 ();
 		Assert.Equal ("Select1,Player1", Shown (shop));
+
+		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.SetInt ("TotalCoins", 1200);
+		shop = Shop ();
+		shop.Next1 ();
+		shop.BuyPlayer2 ();
+		shop.previous1 ();
+		shop.Next1 ();
+		Assert.Equal ("Select2,Player2", Shown (shop));
+
+		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.SetInt ("TotalCoins", 2000);
+		shop = Shop ();
+		shop.Next1 ();
+		shop.Next2 ();
+		shop.BuyPlayer3 ();
+		shop.previous2 ();
+		shop.Next2 ();
+		Assert.Equal ("Select3,Player3", Shown (shop));
 	}
 
 	[Fact]
