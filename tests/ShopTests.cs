@@ -43,16 +43,7 @@ public class ShopTests : Play
 		Assert.Equal ("Select1,Player1", Shown (shop));
 
 		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("TotalCoins", 1200);
-		shop = Shop ();
-		shop.Next1 ();
-		shop.BuyPlayer2 ();
-		shop.previous1 ();
-		shop.Next1 ();
-		Assert.Equal ("Select2,Player2", Shown (shop));
-
-		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("TotalCoins", 2000);
+		PlayerPrefs.SetInt ("TotalCoins", 3000);
 		shop = Shop ();
 		shop.Next1 ();
 		shop.Next2 ();
@@ -60,6 +51,11 @@ public class ShopTests : Play
 		shop.previous2 ();
 		shop.Next2 ();
 		Assert.Equal ("Select3,Player3", Shown (shop));
+		shop.previous2 ();
+		shop.BuyPlayer2 ();
+		shop.previous1 ();
+		shop.Next1 ();
+		Assert.Equal ("Select2,Player2", Shown (shop));
 	}
 
 	[Fact]
