@@ -17,8 +17,8 @@ public class HumanAI : MonoBehaviour {
 
 		agent = GetComponent<NavMeshAgent>();
 
-		// Sets the first destination at once; without it remainingDistance starts at zero and
-		// Update would skip the first point.
+		// Sets the first destination at once; Update waits while its path is pending, when
+		// remainingDistance still reads zero, so the first point is not skipped.
 		NextPoint();
 
 	
@@ -29,7 +29,7 @@ public class HumanAI : MonoBehaviour {
 	
 		// Choose the next destination point when the agent gets
 	// close to the current one.
-	if (agent.remainingDistance < 0.7F)
+	if (!agent.pathPending && agent.remainingDistance < 0.7F)
 	NextPoint();
 
 

@@ -49,8 +49,8 @@ public class MoveObjects : MonoBehaviour {
 	void Update () {
 		
 		// Choose the next destination point when the agent gets
-		// close to the current one.
-		if (agent.remainingDistance < 0.5f)
+		// close to the current one, while it drives and its path is computed.
+		if (agent.enabled && !agent.pathPending && agent.remainingDistance < 0.5f)
 			GotoNextPoint();
 
 		
@@ -89,6 +89,8 @@ public class MoveObjects : MonoBehaviour {
 				transform.GetChild(a).GetComponent<wheelRotate>().enabled=true;
 				
 			}
+
+			wheelRotateScript.enabled=true;
 
 			// Turning the agent back on resumes the loop toward the stored destination point.
 			agent.enabled=true;

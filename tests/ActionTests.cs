@@ -189,6 +189,9 @@ public class ActionTests : Play
 		Level (1);
 		var car = Object.FindObjectOfType<MoveObjects> ();
 		var agent = car.GetComponent<NavMeshAgent> ();
+		var walker = Object.FindObjectOfType<HumanAI> ();
+		Assert.Equal (car.points[0].position.z, agent.destination.z);
+		Assert.Equal (walker.Points[0].position.x, walker.GetComponent<NavMeshAgent> ().destination.x);
 		Frames.Run (9);
 		Assert.Equal (car.points[0].position.z, agent.destination.z);
 		Assert.InRange (car.transform.position.z, 30, 40);
@@ -206,7 +209,6 @@ public class ActionTests : Play
 		Frames.Step ();
 		Assert.NotEqual (turned.x, wheel.rotation.x);
 
-		var walker = Object.FindObjectOfType<HumanAI> ();
 		Frames.Run (7);
 		Assert.Equal (walker.Points[0].position.x, walker.GetComponent<NavMeshAgent> ().destination.x);
 		Assert.True (walker.transform.position.x > -28);

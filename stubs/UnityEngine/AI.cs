@@ -1,5 +1,6 @@
 // Stand-in for Unity's navigation agent (UnityEngine.AI.NavMeshAgent). There is no navigation
 // mesh: while enabled, the agent moves its object straight toward its destination at its speed.
+// The path to a new destination is pending until the agents' step of the frame computes it.
 namespace UnityEngine.AI
 {
 	public class NavMeshAgent : Behaviour
@@ -14,6 +15,7 @@ namespace UnityEngine.AI
 			set {
 				target = value;
 				hasPath = true;
+				pathPending = true;
 			}
 		}
 
@@ -23,11 +25,14 @@ namespace UnityEngine.AI
 			return true;
 		}
 
-		/// <summary>0 until a destination is set.</summary>
-		public float remainingDistance => hasPath ? Vector3.Distance (transform.position, target) : 0f;
+		public bool pathPending { get; private set; }
+
+		/// <summary>0 until the path to a destination is computed.</summary>
+		public float remainingDistance => hasPath && !pathPending ? Vector3.Distance (transform.position, target) : 0f;
 
 		internal void Move (float deltaTime)
 		{
+			pathPending = false;
 			var way = target - transform.position;
 			if (hasPath)
 				transform.position = way.magnitude <= speed * deltaTime ? target : transform.position + way.normalized * (speed * deltaTime);
