@@ -621,8 +621,8 @@ public class GamePlay : MonoBehaviour {
 		//******** Timer logic ***********
 		if (tutorial1) {
 			Timer -= Time.deltaTime;
-			float minute = Mathf.Floor (Timer / 60);
-			float seconds = Mathf.RoundToInt (Timer % 60);
+			float minute = Mathf.Floor (Mathf.RoundToInt (Timer) / 60f);
+			float seconds = Mathf.RoundToInt (Timer) % 60;
 
 			TimerText.text = " " + minute.ToString ("00") + " : " + seconds.ToString ("00");
 		}
@@ -711,11 +711,12 @@ public class GamePlay : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("ToatalUnlockLevels") == PlayerPrefs.GetInt ("LevelNumber")) {
 				PlayerPrefs.SetInt ("ToatalUnlockLevels", PlayerPrefs.GetInt ("ToatalUnlockLevels") + 1);
 			}
+			MenuManager.LevelNo = PlayerPrefs.GetInt ("LevelNumber");
 		}
 
 
 
-		//Unlocking Levels
+		//Unlocking Levels: LevelNo is the last level completed, so only a completion unlocks the next
 		if (MenuManager.LevelNo == 1) {
 			PlayerPrefs.SetInt ("level2", 1);
 		} else if (MenuManager.LevelNo == 2) {

@@ -152,6 +152,7 @@ public class GameplayTests : Play
 		Frames.Run (2.9f);
 		Assert.False (game.CompletePnl.activeSelf);
 		Assert.Equal (2, PlayerPrefs.GetInt ("ToatalUnlockLevels"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("level2"));
 		Frames.Run (1);
 		Assert.True (game.CompletePnl.activeSelf && !game.GamePnl.activeSelf);
 		Assert.Equal (0, Time.timeScale);
@@ -199,6 +200,7 @@ public class GameplayTests : Play
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (30, PlayerPrefs.GetInt ("TotalCash"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("level2"));
 		Assert.True (Played (game.Gamesource, game.LevelFail));
 
 		game = Level (3);

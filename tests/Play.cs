@@ -15,6 +15,7 @@ public abstract class Play
 		AdsManager.Instance.requests.Clear ();
 		Firebase.Analytics.FirebaseAnalytics.logged.Clear ();
 		GamePlay.NextButtonClicked = false;
+		MenuManager.LevelNo = 0;
 		UnityEngine.Advertisements.Advertisement.ready = false;
 	}
 
