@@ -65,13 +65,14 @@ public class EnemyAI : MonoBehaviour {
 			Vector3 playerPosition = this.Player.position;
 			Vector3 vector = playerPosition - base.transform.position;
 			float sqrMagnitude = vector.sqrMagnitude;
-			// These are squared distances: 500 is about 22.4 units and 150 about 12.2. Between 150
-			// and 500 no branch runs, so speed and animator keep their last values.
+			// These are squared distances: 500 is about 22.4 units, 150 about 12.2 and 5 about 2.2,
+			// within which the enemy attacks. Between 150 and 500 no branch runs, so speed and
+			// animator keep their last values.
 			if (sqrMagnitude >= 500f) {
 				this.EnemyAnimator.SetBool("Run", false);
 				this.EnemyAnimator.SetBool("KickPunch", false);
 				this.agent.speed = 0f;
-			} else if (sqrMagnitude > 1f && sqrMagnitude < 150f) {
+			} else if (sqrMagnitude > 5f && sqrMagnitude < 150f) {
 				this.agent.speed = 5f;
 				// SpiderFly does not affect the outcome. The enemy runs only when it is not hit
 				// and the player's y is in (9,25), (29,32) or (35,38).
@@ -121,7 +122,7 @@ public class EnemyAI : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// audiocheck lets only the first hit play HitSound at once. Every hit also schedules
+	/// audiocheck lets only the first hit play the hit sound at once. Every hit also schedules
 	/// HitSoundPlay 2 seconds later, and only the Male path resets audiocheck.
 	/// </summary>
 	public void gotHit() {
@@ -129,7 +130,7 @@ public class EnemyAI : MonoBehaviour {
 			this.IsHit = true;
 			this.once = true;
 			if (this.audiocheck) {
-				this.HitAudioSource.PlayOneShot(this.HitSound);
+				this.HitAudioSource.PlayOneShot(this.Male ? this.HitSound : this.HitSoundF);
 				this.audiocheck = false;
 			}
 			this.Invoke("HitSoundPlay", 2f);
@@ -169,7 +170,6 @@ public class EnemyAI : MonoBehaviour {
 		this.EnemyAnimator.SetBool("KickPunch", false);
 		this.DeathSoundpPlay();
 		this.EnemyRigdbody.useGravity = true;
-		this.DeathSoundpPlay();
 		base.GetComponent<bl_MiniMapItem>().HideItem();
 		base.GetComponent<EnemyAI>().enabled = false;
 		UnityEngine.Object.Destroy(base.gameObject, 5f);

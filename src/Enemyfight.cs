@@ -12,7 +12,6 @@ public class Enemyfight : MonoBehaviour {
 		// so it checks the Health value from before the hit.
 		if (((UnityEngine.Component)Other).gameObject.tag == "Enemy" && (MoveBehaviour.IsFight || MoveBehaviour.IsFightKick)) {
 			((UnityEngine.Component)Other).gameObject.GetComponent<EnemyAI>().gotHit();
-			((UnityEngine.Component)Other).gameObject.GetComponent<EnemyAI>().HitSoundPlay();
 			((UnityEngine.Component)Other).gameObject.GetComponent<EnemyAI>().Health = ((UnityEngine.Component)Other).gameObject.GetComponent<EnemyAI>().Health - 3;
 			UnityEngine.Object.Instantiate<ParticleSystem>(this.PunchParticle, base.transform.position, base.transform.rotation);
 		}

@@ -19,7 +19,6 @@ public class PlayerKickP : MonoBehaviour {
 		// Damage is dealt only while the kick is active, so walking into an enemy does nothing.
 		if (Other.gameObject.tag == "Enemy" && MoveBehaviour.IsFightKick){
 			Other.gameObject.GetComponent<EnemyAI>().gotHit();
-			Other.gameObject.GetComponent<EnemyAI>().HitSoundPlay();
 			// Each kick takes 3 from the enemy's health; any death check happens in EnemyAI.
 			Other.gameObject.GetComponent<EnemyAI>().Health = Other.gameObject.GetComponent<EnemyAI>().Health-3;
 

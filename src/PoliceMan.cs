@@ -57,8 +57,9 @@ public class PoliceMan : MonoBehaviour
             agent.SetDestination(Player.position);
             Vector3 distance = Player.position - transform.position;
             float SqrMagDistance = distance.sqrMagnitude;
-            // Squared distances: 500 is about 22.4 units, 50 about 7.1 units. At or beyond 500 the
-            // agent stops and does not attack.
+            // Squared distances: 500 is about 22.4 units, 50 about 7.1 units and 5 about 2.2, within
+            // which the attack branch takes over. At or beyond 500 the agent stops and does not
+            // attack.
             if (SqrMagDistance >= 500)
             {
                 EnemyAnimator.SetBool("Run", false);
@@ -66,7 +67,7 @@ public class PoliceMan : MonoBehaviour
                 agent.speed = 0;
             }
             else
-            if (SqrMagDistance > 0.6f && SqrMagDistance < 50)
+            if (SqrMagDistance > 5 && SqrMagDistance < 50)
             {
                 agent.speed = 5f;
 
@@ -154,7 +155,7 @@ public class PoliceMan : MonoBehaviour
             if (audiocheck)
             {
 
-                HitAudioSource.PlayOneShot(HitSound);
+                HitAudioSource.PlayOneShot(Male ? HitSound : HitSoundF);
                 audiocheck = false;
             }
             Invoke("HitSoundPlay", 2);

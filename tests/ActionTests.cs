@@ -60,6 +60,8 @@ public class ActionTests : Play
 		Assert.True (enemy.EnemyAnimator.GetBool ("Run"));
 		Frames.Run (0.5f);
 		Assert.InRange (enemy.transform.position.z, 26, 29);
+		Move ("Player", 0, 10, enemy.transform.position.z - 1.5f);
+		Assert.True (enemy.EnemyAnimator.GetBool ("KickPunch"));
 		Move ("Player", 0, 10, enemy.transform.position.z - 0.5f);
 		Assert.True (enemy.EnemyAnimator.GetBool ("KickPunch"));
 		enemy.FncAttack (true);
@@ -86,6 +88,8 @@ public class ActionTests : Play
 		Move ("Player", 30, 10, 5);
 		Assert.True (police.EnemyAnimator.GetBool ("Run"));
 		Assert.Equal (5, police.agent.speed);
+		Move ("Player", police.transform.position.x, 10, police.transform.position.z + 1.5f);
+		Assert.True (police.EnemyAnimator.GetBool ("KickPunch"));
 		Move ("Player", police.transform.position.x, 10, police.transform.position.z + 0.5f);
 		Assert.True (police.EnemyAnimator.GetBool ("KickPunch"));
 
