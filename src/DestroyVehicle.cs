@@ -34,8 +34,8 @@ public class DestroyVehicle : MonoBehaviour {
 	private void Update() { }
 	private void OnCollisionEnter(Collision collision) {
 		// Needs a Rope in the scene, or RopeScript is null here; once1 allows a single scheduled
-		// explosion.
-		if (collision.gameObject.tag == "Untagged" && this.once1 && this.RopeScript.IsSmoke) {
+		// explosion, and once none after the vehicle has exploded from hits.
+		if (collision.gameObject.tag == "Untagged" && this.once1 && this.once && this.RopeScript.IsSmoke) {
 			this.Smoke.SetActive(true);
 			this.Invoke("ExplodeVehicle", 1.5f);
 			this.once1 = false;

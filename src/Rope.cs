@@ -67,25 +67,26 @@ public class Rope : MonoBehaviour
     void Update()
     {
 
-        // Ropepower starts the power slider fill once per throw; it is cleared right away so only
-        // one repeating invoke starts.
+        // Ropepower starts the power slider fill once per throw; it is cleared right away, and a
+        // fill still running from the last throw is stopped, so only one repeating invoke runs.
         if (Ropepower)
         {
 
+            CancelInvoke("powerslider");
             InvokeRepeating("powerslider", 0f, .01f);
 
             Ropepower = false;
         }
 
-        // Exact float check on a full slider. CancelInvoke with no name also stops any other
-        // invokes on this component, such as Up.
+        // Exact float check on a full slider. Only the fill is cancelled, so a pending Up still
+        // lowers the rope animation layer.
         if (PowerSlider.value == 100)
         {
 
 
             PowerSlider.value = 0;
 
-            CancelInvoke();
+            CancelInvoke("powerslider");
         }
 
 
@@ -166,10 +167,13 @@ public class Rope : MonoBehaviour
 
                 if (EnemyBool == true)
                 {
-                    Carsound();
-                    // A new Rigidbody is added each frame inside the 3.8 range; the original one
-                    // was destroyed in Rayhit.
-                    Projectile.gameObject.AddComponent<Rigidbody>();
+                    // On the first frame inside the 3.8 range the car clip plays once and a new
+                    // Rigidbody replaces the one destroyed in Rayhit; the push goes on each frame.
+                    if (Projectile.GetComponent<Rigidbody>() == null)
+                    {
+                        Carsound();
+                        Projectile.gameObject.AddComponent<Rigidbody>();
+                    }
                     Projectile.gameObject.GetComponent<Rigidbody>().AddForce(Projectile.forward * 500, ForceMode.Force);
 
                 }
@@ -252,6 +256,7 @@ public class Rope : MonoBehaviour
             else if (hit.collider.tag == "Enemy" && RopeLate == true)
             {
                 EnemySound();
+                EnemyBool = false;
                 lineRenderer.SetPosition(1, hit.point);
                 lineRenderer.enabled = true;
                 StartCoroutine(SimulateProjectile(hit.collider.transform));

@@ -41,6 +41,11 @@ public class crosshairR : MonoBehaviour
 
             }
         }
+        else
+        {
+            iscrosshair = false;
+            cross.color = Color.white;
+        }
 
     }
 }

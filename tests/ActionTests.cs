@@ -133,19 +133,20 @@ public class ActionTests : Play
 	}
 
 	[Fact]
-	public void TheLastRopePullsACarInAndLeavesTheButtonOff ()
+	public void TheRopePullsACarInWithOneCarSoundAndTheLastRopeLeavesTheButtonOff ()
 	{
 		Level (4);
-		Rope.RopeCount = 1;
+		Rope.RopeCount = 2;
 		var car = Scenes.Find ("Car");
 		car.GetComponent<NavMeshAgent> ().enabled = false;
 		Face (-30, 10, -10, Vector3.forward);
 		Rope.Rayhit ();
-		Assert.Equal (0, Rope.RopeCount);
+		Assert.Equal (1, Rope.RopeCount);
 		Assert.True (car.GetComponent<DestroyVehicle> ().enabled);
 		Frames.Run (2);
 		Assert.InRange (Vector3.Distance (car.transform.position, Rope.LockPlayerLeftSide.transform.position), 0, 3.8f);
-		Assert.False (Rope.PowerButton.interactable);
+		Assert.True (Rope.PowerButton.interactable);
+		Assert.Single (Rope.Audiosource.oneShots, Rope.CarClip);
 
 		var wreck = car.GetComponent<DestroyVehicle> ();
 		Assert.False (wreck.Smoke.activeSelf);
@@ -157,6 +158,16 @@ public class ActionTests : Play
 		Assert.True (car.GetComponent<CarSound> ().Audio.isPlaying);
 		Frames.Run (1.6f);
 		Assert.True (wreck.Explosion.activeSelf && wreck.Fire.activeSelf);
+
+		var enemy = Object.FindObjectOfType<EnemyAI> ();
+		Face (0, 10, 20, Vector3.forward);
+		Rope.Rayhit ();
+		Assert.Equal (0, Rope.RopeCount);
+		Frames.Run (2);
+		Assert.InRange (Vector3.Distance (enemy.transform.position, Rope.LockPlayerLeftSide.transform.position), 0, 3.8f);
+		Assert.False (Rope.PowerButton.interactable);
+		Assert.False (enemy.GetComponent<Rigidbody> ());
+		Assert.Single (Rope.Audiosource.oneShots, Rope.CarClip);
 	}
 
 	[Fact]

@@ -134,6 +134,8 @@ namespace UnityEngine
 
 		public void CancelInvoke () => Frames.invokes.RemoveAll (i => i.owner == this);
 
+		public void CancelInvoke (string methodName) => Frames.invokes.RemoveAll (i => i.owner == this && i.method == methodName);
+
 		/// <summary>Runs the routine up to its first yield, then on from the frame loop.</summary>
 		public void StartCoroutine (IEnumerator routine)
 		{
